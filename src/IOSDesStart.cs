@@ -43,7 +43,8 @@ public class IOSDesStart : MonoBehaviour
 
     void decompressFunc()
     {
-
+        PlayerPrefs.SetString("ver", game_data._instance.get_high_ver().ToString());
+        StartGame();
     }
 
     void StartGame()

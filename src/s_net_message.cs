@@ -1,0 +1,3 @@
+public class s_net_message
+{
+}
