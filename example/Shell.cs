@@ -20,6 +20,10 @@ public static class Shell
 		switch (w[0])
 		{
 			case "click":
+				if (!find(w[1]).activeInHierarchy)
+				{
+					throw new ArgumentException(w[1] + " is not shown");
+				}
 				find(w[1]).GetComponent<UIButtonMessage>().OnClick();
 				break;
 			case "type":
