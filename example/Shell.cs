@@ -79,7 +79,7 @@ public static class Shell
 		string[] w = what.Split(new char[] { ' ' }, 2);
 		foreach (MonoBehaviour mb in go.transform.GetComponentsInChildren<MonoBehaviour>())
 		{
-			MethodInfo m = Host.findMethod(mb.GetType(), w[0]);
+			MethodInfo m = Host.FindMethod(mb.GetType(), w[0]);
 			if (mb.gameObject != go || m == null)
 			{
 				continue;
@@ -91,7 +91,7 @@ public static class Shell
 				Type t = ps[0].ParameterType;
 				args[0] = t.IsEnum ? Enum.Parse(t, w[1]) : Convert.ChangeType(w[1], t, CultureInfo.InvariantCulture);
 			}
-			object result = Host.invoke(m, mb, args);
+			object result = Host.InvokeMethod(m, mb, args);
 			if (m.ReturnType != typeof(void))
 			{
 				Console.WriteLine(w[0] + " => " + result);

@@ -55,7 +55,7 @@ public class EventDelegate
 
 	private MethodInfo method
 	{
-		get { return Host.findMethod(target.GetType(), methodName); }
+		get { return Host.FindMethod(target.GetType(), methodName); }
 	}
 
 	public Parameter[] parameters
@@ -81,7 +81,7 @@ public class EventDelegate
 		{
 			args[i] = parameters[i].value;
 		}
-		Host.invoke(method, target, args);
+		Host.InvokeMethod(method, target, args);
 	}
 
 	public static void Execute(List<EventDelegate> list)

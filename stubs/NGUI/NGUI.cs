@@ -61,18 +61,15 @@ public class UIProgressBar : MonoBehaviour
 	private float m_value = 0;
 
 	/// <summary>
-	/// A change runs onChange.
+	/// Setting it runs onChange.
 	/// </summary>
 	public float value
 	{
 		get { return m_value; }
 		set
 		{
-			if (m_value != value)
-			{
-				m_value = value;
-				EventDelegate.Execute(onChange);
-			}
+			m_value = value;
+			EventDelegate.Execute(onChange);
 		}
 	}
 }

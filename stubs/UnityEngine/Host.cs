@@ -195,7 +195,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static MethodInfo findMethod(Type type, string name)
+		public static MethodInfo FindMethod(Type type, string name)
 		{
 			for (Type t = type; t != null; t = t.BaseType)
 			{
@@ -216,7 +216,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static object call(object target, string name, object value)
 		{
-			MethodInfo m = findMethod(target.GetType(), name);
+			MethodInfo m = FindMethod(target.GetType(), name);
 			if (m == null)
 			{
 				return null;
@@ -227,10 +227,10 @@ namespace UnityEngine
 			{
 				args[0] = value;
 			}
-			return invoke(m, target, args);
+			return InvokeMethod(m, target, args);
 		}
 
-		public static object invoke(MethodInfo m, object target, object[] args)
+		public static object InvokeMethod(MethodInfo m, object target, object[] args)
 		{
 			ParameterInfo[] ps = m.GetParameters();
 			for (int i = 0; i < args.Length; i++)
