@@ -34,21 +34,15 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			GameObject go = o as GameObject;
-			if (go == null && o is Component)
-			{
-				go = ((Component)o).gameObject;
-			}
-			Host.m_kept.Add(go);
+			Host.m_kept.Add((GameObject)o);
 		}
 
+		/// <summary>
+		/// Copies a GameObject with its children; references into the copied tree point at the copy.
+		/// </summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject go = original as GameObject;
-			if (go == null)
-			{
-				return original;
-			}
+			GameObject go = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = copyTree(go, map);
 			foreach (KeyValuePair<Object, Object> kv in map)
@@ -107,7 +101,7 @@ namespace UnityEngine
 			return dst;
 		}
 
-		// References into the copied tree point at the copy; lists are copied, as Unity serializes them.
+		// Lists are copied, as Unity serializes them.
 		private static void remapFields(Component c, Dictionary<Object, Object> map)
 		{
 			for (System.Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
