@@ -17,7 +17,7 @@ public class CamRootControl : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

@@ -22,7 +22,7 @@ public class FileFolder : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

@@ -38,7 +38,7 @@ public class FilmManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

@@ -21,7 +21,7 @@ public class GirlAnchor : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			Destroy (gameObject);
 			_instance = null;

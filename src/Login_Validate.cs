@@ -64,8 +64,6 @@ public class Login_Validate : MonoBehaviour
 
         LitJson.JsonData jd = LitJson.JsonMapper.ToObject(_www.text);
 
-        // Any result not listed, including "-4", leaves the text unchanged and the indicator
-        // showing.
         switch (jd["result"].ToString())
         {
             case "-1":
@@ -82,6 +80,7 @@ public class Login_Validate : MonoBehaviour
                 break;
 
             case "-4":
+                sUIString = "用戶不存在";
                 break;
 
             case "-0":
@@ -91,6 +90,10 @@ public class Login_Validate : MonoBehaviour
                 // marker.
                 LoadGameData();
 
+                break;
+
+            default:
+                sUIString = "数据导入失败";
                 break;
         }
 
@@ -238,6 +241,10 @@ public class Login_Validate : MonoBehaviour
 
                     SynchronousData(sAccount, sPassword, _data);
 
+                    break;
+
+                default:
+                    _UIText = "服务器异常";
                     break;
             }
         }

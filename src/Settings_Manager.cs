@@ -14,7 +14,7 @@ public class Settings_Manager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (g_instance != null)
+		if (g_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			g_instance = null;

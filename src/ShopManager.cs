@@ -19,7 +19,7 @@ public class ShopManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

@@ -20,8 +20,8 @@ public class SkyboxManager : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		// Destroys the whole object and clears the static reference.
-		if (_instance != null)
+		// The registered instance destroys its whole object and clears the static reference.
+		if (_instance == this)
 		{
 			Destroy(this.gameObject);
 			_instance = null;

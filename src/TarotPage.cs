@@ -14,7 +14,7 @@ public class TarotPage : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

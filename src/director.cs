@@ -18,7 +18,7 @@ public class director : MonoBehaviour, IMessage
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			GameObject.Destroy(this.gameObject);
 			_instance = null;

@@ -24,7 +24,7 @@ public class FilmShare : MonoBehaviour
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             GameObject.Destroy(gameObject);
             _instance = null;

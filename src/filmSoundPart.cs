@@ -27,7 +27,7 @@ public class FilmSoundPart : MonoBehaviour, IMessage
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             GameObject.Destroy(this.gameObject);
             _instance = null;

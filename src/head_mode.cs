@@ -49,9 +49,9 @@ public class head_mode : MonoBehaviour
 	public void changePlayTime()
 	{
 		int d = m_control_data.getLength();
-		// Maps the sound part's recorded time to a frame index over the sample count, clamped to
-		// the last sample so playback cannot step past the recording.
-		m_index = (int)(FilmSoundPart._instance.m_record_time / d * FilmManager._instance.m_playTime);
+		// Maps the play time's share of the recorded time to a frame index over the sample count,
+		// clamped to the last sample so playback cannot step past the recording.
+		m_index = (int)(FilmManager._instance.m_playTime / FilmSoundPart._instance.m_record_time * d);
 		if (m_index >= d)
 		{
 			m_index = d - 1;

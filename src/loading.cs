@@ -21,7 +21,7 @@ public class Loading : MonoBehaviour
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             // Destroying the object clears the static reference, so a later Loading can register
             // in Awake.

@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 public class pose_value
 {
 	float m_pre = 100000;
@@ -110,7 +111,7 @@ public class PoseManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (_instance != null)
+		if (_instance == this)
 		{
 			// Destroying the GameObject along with the component, and clearing the singleton,
 			// stops a destroyed instance from staying reachable through _instance.
@@ -266,7 +267,7 @@ public class PoseManager : MonoBehaviour
 				if (_e.Attribute("v" + i) != null)
 				{
 					string[] _vs = _e.Attribute("v" + i).Value.Split(',');
-					_pv.m_range.Add(new Vector3(float.Parse(_vs[0]), float.Parse(_vs[1]), 0));
+					_pv.m_range.Add(new Vector3(float.Parse(_vs[0], CultureInfo.InvariantCulture), float.Parse(_vs[1], CultureInfo.InvariantCulture), 0));
 				}
 			}
 			
@@ -288,7 +289,7 @@ public class PoseManager : MonoBehaviour
 			// element must come after its bone entry to take effect.
 			if (m_pose_values.ContainsKey(_e.Attribute("name").Value))
 			{
-				m_pose_values[_e.Attribute("name").Value].m_base = new Vector3(float.Parse(_vs[0]), float.Parse(_vs[1]), float.Parse(_vs[2]));
+				m_pose_values[_e.Attribute("name").Value].m_base = new Vector3(float.Parse(_vs[0], CultureInfo.InvariantCulture), float.Parse(_vs[1], CultureInfo.InvariantCulture), float.Parse(_vs[2], CultureInfo.InvariantCulture));
 			}
 			else
 			{
@@ -350,7 +351,7 @@ public class PoseManager : MonoBehaviour
 				{
 					// Offsets are written as "x,y,z" strings keyed by bone name. importPoseData
 					// splits on ',' and parses three floats, so this layout must match the reader.
-					_cc[_kv.Key] = _kv.Value.m_add.x + "," + _kv.Value.m_add.y + "," + _kv.Value.m_add.z;
+					_cc[_kv.Key] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", _kv.Value.m_add.x, _kv.Value.m_add.y, _kv.Value.m_add.z);
 				}
 			}
 		}		
@@ -409,9 +410,9 @@ public class PoseManager : MonoBehaviour
 			if (((IDictionary)_cc).Contains(_kv.Key))
 			{
 				string[] _vs = _cc[_kv.Key].ToString().Split(',');
-				_kv.Value.m_add = new Vector3(float.Parse(_vs[0]), 
-				                              float.Parse(_vs[1]), 
-				                              float.Parse(_vs[2]));
+				_kv.Value.m_add = new Vector3(float.Parse(_vs[0], CultureInfo.InvariantCulture), 
+				                              float.Parse(_vs[1], CultureInfo.InvariantCulture), 
+				                              float.Parse(_vs[2], CultureInfo.InvariantCulture));
 				
 				if (_kv.Value.m_name == "eye")
 				{
@@ -606,9 +607,8 @@ public class PoseManager : MonoBehaviour
 		if (_t == null)
 		{
 			Debug.Log(obj.transform.name);
+			return;
 		}
-		// _t.name is read even when the bone was not found. The branch above only logs in that
-		// case.
 		if (m_pose_values.ContainsKey(_t.name))
 		{
 			m_select = m_pose_values[_t.name];
@@ -679,9 +679,7 @@ public class PoseManager : MonoBehaviour
 
 		for (int i = 0; i < _eyeValue.m_range.Count; ++i)
 		{
-			// The span here is x + |y|, not |y - x| as in Update. For x=30, y=-30 the two agree
-			// (60), but they differ when y is positive.
-			float _range = _eyeValue.m_range[i].x + Mathf.Abs(_eyeValue.m_range[i].y);
+			float _range = Mathf.Abs(_eyeValue.m_range[i].y - _eyeValue.m_range[i].x);
 			float _value = m_eyeSliders[i].value * _range + _eyeValue.m_range[i].y;
 			
 			Vector3 _vv = _eyeValue.m_range[i];

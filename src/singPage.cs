@@ -4,7 +4,7 @@ using RootMotion.FinalIK;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Main sing page; the first instance registers as _instance, and any destroyed instance clears it.
+/// Main sing page; the first instance registers as _instance, and destroying that instance clears it.
 /// </summary>
 public class SingPage : MonoBehaviour {
     public static SingPage _instance = null;
@@ -24,7 +24,7 @@ public class SingPage : MonoBehaviour {
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             GameObject.Destroy(gameObject);
             _instance = null;

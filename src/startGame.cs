@@ -15,7 +15,7 @@ public class StartGame : MonoBehaviour
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             GameObject.Destroy(this.gameObject);
             _instance = null;

@@ -60,7 +60,7 @@ public class TarotManager : MonoBehaviour
 
     void OnDestroy()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             GameObject.Destroy(this.gameObject);
             _instance = null;

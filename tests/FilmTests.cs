@@ -81,6 +81,19 @@ public class FilmTests
 	}
 
 	[Fact]
+	public void TheHeadSeeksToThePlayTime()
+	{
+		using (Game g = new Game())
+		{
+			g.Run("mic " + g.Wav(0.5f, 5), "click SingPage/gui/bt_rec", "touch 650 470", "wait 0.5", "touch 620 440", "wait 0.5", "untouch",
+				"click Film/ui/record/stop_record", "click select_dialog_box/gui/bt_right", "click SingPage/gui/bt_play");
+			FilmManager._instance.m_playTime = 0.75f;
+			g.Run("call girl01 changePlayTime");
+			Assert.Equal(-20, Game.Find("girl01/point").transform.localPosition.x);
+		}
+	}
+
+	[Fact]
 	public void TheTimeButtonPausesAndResumes()
 	{
 		using (Game g = new Game())

@@ -18,9 +18,10 @@ public class LoginTests
 	}
 
 	/// <summary>
-	/// Signs in as user with password against a server holding the accounts; returns the login text.
+	/// Signs in as user with password against a server holding the accounts, saving to saveTo when
+	/// given; returns the login text.
 	/// </summary>
-	private static string import(string accounts, string user, string password, int times = 1)
+	private static string import(string accounts, string user, string password, int times = 1, string saveTo = null)
 	{
 		int port = freePort();
 		string file = Path.GetTempFileName();
@@ -30,6 +31,7 @@ public class LoginTests
 		{
 			using (Game g = new Game("http://127.0.0.1:" + port + "/"))
 			{
+				game_data._instance.m_server_save_url = saveTo ?? game_data._instance.m_server_save_url;
 				for (int i = 0; i < times; i++)
 				{
 					g.Run("type Login/user " + user, "type Login/password " + password, "click Login/bt_login", "wait 1");
@@ -78,10 +80,26 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void ARefusedSaveSaysSoAndAppliesNothing()
+	{
+		foreach (string[] c in new string[][] { new string[] { "{}", "用戶不存在" }, new string[] { account(Items, true), "数据导入失败" } })
+		{
+			int port = freePort();
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, c[0]);
+			AccountServer saver = new AccountServer(port, file);
+			Assert.StartsWith(c[1] + "|-1|", import(account(Items), "amy", "pw1", 1, "http://127.0.0.1:" + port + "/save"));
+			saver.Stop();
+			File.Delete(file);
+		}
+	}
+
+	[Fact]
 	public void NoServerSaysSo()
 	{
 		using (Game g = new Game("http://127.0.0.1:" + freePort() + "/"))
 		{
+			Object.Destroy(new GameObject("Loading2").AddComponent<Loading>().gameObject);
 			g.Run("type Login/user amy", "type Login/password pw1", "click Login/bt_login", "wait 1");
 			Assert.StartsWith("服务器异常", Game.Text("Login/text"));
 			Assert.False(Game.Shown("Loading/gui"));

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -52,8 +53,9 @@ public class PoseTests
 	{
 		using (Game g = new Game())
 		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			g.Run("call Pose startEdit", "call Pose openEditPanel", "click Pose/gui/select_panel/right_hand",
-				"click Pose/gui/select_panel/right_hand1/Robot_RightHand", "slide Pose/gui/edit_value/v0/x 1",
+				"click Pose/gui/select_panel/right_hand1/Robot_RightHand", "slide Pose/gui/edit_value/v0/x 0.77",
 				"click Pose/gui/edit_value/exit_edit", "click Pose/gui/bt_expression", "slide Pose/gui/expression/root/0/slider 0.5");
 			Vector3 hand = turn(Hand);
 			string code = g.Run("call Pose getPoseData").Split("=> ")[1].Trim();
