@@ -43,7 +43,7 @@ public class SkyboxManager : MonoBehaviour
 		// Old sky children are removed before the new one is parented at the origin.
 		sys._instance.remove_child(m_root);
 
-		GameObject obj = Instantiate(o) as GameObject;
+		GameObject obj = Instantiate(o);
 		
 		obj.transform.parent = m_root.transform;
 		obj.transform.localPosition = Vector3.zero;

@@ -808,7 +808,7 @@ public class PoseManager : MonoBehaviour
 		
 		for (int i = 0; i < m_dicRoot[type].Count; ++i)
 		{			
-			GameObject _go = GameObject.Instantiate(m_pack_res) as GameObject;	
+			GameObject _go = GameObject.Instantiate(m_pack_res);	
 			_go.transform.name = i.ToString();
 			_go.transform.parent = m_root.transform;
 			_go.transform.localPosition = new Vector3(UIManager._instance.Device_Width*-0.5f + m_offsetX * i, 150, 0);
