@@ -186,7 +186,7 @@ public class FilmSoundPart : MonoBehaviour, IMessage
             backVal = true;
             fs.Close();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             backVal = false;
             fs.Close();
@@ -218,7 +218,6 @@ public class FilmSoundPart : MonoBehaviour, IMessage
         FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
         //创建写入流对象
         BinaryWriter bw = new BinaryWriter(fs);
-        BinaryReader br = new BinaryReader(fs);
 
         // Field order must match loadSound.
         bw.Write((double)m_record_time);
