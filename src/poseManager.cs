@@ -230,14 +230,14 @@ public class PoseManager : MonoBehaviour
 			Debug.Log("pose骨骼数据");
 			return;
 		}
-		StringReader _testReader = new StringReader( _ta.text );
+		StringReader _reader = new StringReader( _ta.text );
 		
-		XDocument _xml_document = XDocument.Load(_testReader);
+		XDocument _xml_document = XDocument.Load(_reader);
 		
 		XElement _bones = _xml_document.Element("bones");
 		
-		IEnumerable<XElement> _bone_list = _bones.Elements("face");
-		foreach (XElement _e in _bone_list)
+		IEnumerable<XElement> _face_list = _bones.Elements("face");
+		foreach (XElement _e in _face_list)
 		{
 			int _type = int.Parse(_e.Attribute("type").Value);
 			int _index = int.Parse(_e.Attribute("index").Value);
@@ -253,8 +253,8 @@ public class PoseManager : MonoBehaviour
 			m_dicRoot[_type].Add(_pe);
 		}
 
-		IEnumerable<XElement> _bone_list2 = _bones.Elements("bone");
-		foreach (XElement _e in _bone_list2)
+		IEnumerable<XElement> _bone_list = _bones.Elements("bone");
+		foreach (XElement _e in _bone_list)
 		{
 			pose_value _pv = new pose_value();
 			
@@ -281,8 +281,8 @@ public class PoseManager : MonoBehaviour
 			m_pose_values[_e.Attribute("name").Value] = _pv;
 		}
 		
-		IEnumerable<XElement> _bone_list3 = _bones.Elements("base");
-		foreach (XElement _e in _bone_list3)
+		IEnumerable<XElement> _base_list = _bones.Elements("base");
+		foreach (XElement _e in _base_list)
 		{
 			string[] _vs = _e.Attribute("angle").Value.Split(',');
 			// Base angles for names with no matching bone entry are logged and skipped. A base
@@ -339,7 +339,7 @@ public class PoseManager : MonoBehaviour
 	//获取输出数据
 	public string getPoseData()
 	{
-		LitJson.JsonData _cc = new LitJson.JsonData();
+		LitJson.JsonData _json = new LitJson.JsonData();
 		
 		foreach (KeyValuePair<string,pose_value> _kv in m_pose_values)
 		{
@@ -351,7 +351,7 @@ public class PoseManager : MonoBehaviour
 				{
 					// Offsets are written as "x,y,z" strings keyed by bone name. importPoseData
 					// splits on ',' and parses three floats, so this layout must match the reader.
-					_cc[_kv.Key] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", _kv.Value.m_add.x, _kv.Value.m_add.y, _kv.Value.m_add.z);
+					_json[_kv.Key] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", _kv.Value.m_add.x, _kv.Value.m_add.y, _kv.Value.m_add.z);
 				}
 			}
 		}		
@@ -366,11 +366,11 @@ public class PoseManager : MonoBehaviour
 				{
 					// Expression values share one JSON object with bone names. An expression name
 					// equal to a bone name would overwrite that bone's entry.
-					_cc[_kv.Value[i].m_name] = s;
+					_json[_kv.Value[i].m_name] = s;
 				}				
 			}
 		}
-		string _s = _cc.ToJson();
+		string _s = _json.ToJson();
 		string _md5 = lr_tool.MD5Encrypt(_s);
 		
 		// Export format: the JSON text, a '#', then the MD5 of that JSON, all gzip-compressed by
@@ -404,12 +404,12 @@ public class PoseManager : MonoBehaviour
 			sys._instance.prompt_dialog_box(game_data._instance.get_t_language("button_confirm1012"));
 			return false;
 		}
-		LitJson.JsonData _cc = LitJson.JsonMapper.ToObject(_ss[0]);
+		LitJson.JsonData _json = LitJson.JsonMapper.ToObject(_ss[0]);
 		foreach (KeyValuePair<string,pose_value> _kv in m_pose_values)
 		{
-			if (((IDictionary)_cc).Contains(_kv.Key))
+			if (((IDictionary)_json).Contains(_kv.Key))
 			{
-				string[] _vs = _cc[_kv.Key].ToString().Split(',');
+				string[] _vs = _json[_kv.Key].ToString().Split(',');
 				_kv.Value.m_add = new Vector3(float.Parse(_vs[0], CultureInfo.InvariantCulture), 
 				                              float.Parse(_vs[1], CultureInfo.InvariantCulture), 
 				                              float.Parse(_vs[2], CultureInfo.InvariantCulture));
@@ -467,9 +467,9 @@ public class PoseManager : MonoBehaviour
 		{
 			for (int i = 0; i < _kv.Value.Count; ++i)
 			{
-				if (((IDictionary)_cc).Contains(_kv.Value[i].m_name))
+				if (((IDictionary)_json).Contains(_kv.Value[i].m_name))
 				{
-					float _value = float.Parse(_cc[(_kv.Value[i].m_name)].ToString());
+					float _value = float.Parse(_json[_kv.Value[i].m_name].ToString());
 					m_girl.GetComponent<editExpression>().setPoseExpression(_kv.Value[i].m_index, _value);
 					// m_expressionBox is kept in step with the imported values. startEdit
 					// reapplies from this box, so a stale entry would bring back an old
