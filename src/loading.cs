@@ -51,7 +51,7 @@ public class Loading : MonoBehaviour
             Vector3 re = m_loading.transform.localEulerAngles;
             // Turns clockwise at 60 degrees per second, independent of frame rate; at 30 fps each
             // frame subtracts 2 degrees.
-            re.z = re.z - Time.deltaTime * 60 * 1;
+            re.z = re.z - Time.deltaTime * 60;
             m_loading.transform.localEulerAngles = re;
         }
 

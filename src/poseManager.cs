@@ -12,15 +12,15 @@ public class pose_value
 	
 	public string m_range_name;
 	
-	public Vector3 m_add = new Vector3(0,0,0);
+	public Vector3 m_add = Vector3.zero;
 	
-	public Vector3 m_base = new Vector3(0,0,0);
+	public Vector3 m_base = Vector3.zero;
 	
 	public Transform m_obj;
 	
 	public string m_name;
 	
-	public Vector3 m_pos = new Vector3(0,0,0);
+	public Vector3 m_pos = Vector3.zero;
 	public void reset()
 	{
 		m_pre = -10000;
@@ -324,7 +324,7 @@ public class PoseManager : MonoBehaviour
 				Debug.Log("Null part Name Is " + _kv.Value.m_name);
 			}
 			
-			_kv.Value.m_add = new Vector3(0,0,0);
+			_kv.Value.m_add = Vector3.zero;
 			
 			_kv.Value.reset();
 		}
@@ -618,7 +618,7 @@ public class PoseManager : MonoBehaviour
 			{
 				m_select.m_obj = _t;
 				m_select.m_base = _t.transform.localEulerAngles;
-				m_select.m_add = new Vector3(0,0,0);
+				m_select.m_add = Vector3.zero;
 				m_select.reset();
 			}
 		}
@@ -627,7 +627,7 @@ public class PoseManager : MonoBehaviour
 			m_select = new pose_value();
 			m_select.m_obj = _t;
 			m_select.m_base = _t.transform.localEulerAngles;
-			m_select.m_add = new Vector3(0,0,0);
+			m_select.m_add = Vector3.zero;
 			m_select.m_range_name = "xyz";
 			// Bones not listed in the XML get a default range of 180 to -180 on all three axes,
 			// with the slider centred at 0.5.
@@ -812,8 +812,8 @@ public class PoseManager : MonoBehaviour
 			_go.transform.name = i.ToString();
 			_go.transform.parent = m_root.transform;
 			_go.transform.localPosition = new Vector3(UIManager._instance.Device_Width*-0.5f + m_offsetX * i, 150, 0);
-			_go.transform.localScale = new Vector3(1, 1, 1);
-			_go.transform.localEulerAngles = new Vector3(0, 0, 0);
+			_go.transform.localScale = Vector3.one;
+			_go.transform.localEulerAngles = Vector3.zero;
 			_go.SetActive(true);
 			
 			_go.transform.Find("name").GetComponent<UILabel>().text = game_data._instance.get_t_language(m_dicRoot[type][i].m_name);
