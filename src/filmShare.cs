@@ -45,10 +45,10 @@ public class FilmShare : MonoBehaviour
                 EventDelegate leftEvent = new EventDelegate();
                 leftEvent.target = this;
                 leftEvent.methodName = "videoStart";
-                string titile = game_data._instance.get_t_language("button_know04");
+                string title = game_data._instance.get_t_language("button_know04");
                 string leftText = game_data._instance.get_t_language("button_confirm01");
                 string rightText = game_data._instance.get_t_language("button_cancel01");
-                select_dialog_box._instance.openSelectDialogBox(titile, message, leftText, rightText, leftEvent, null);
+                select_dialog_box._instance.openSelectDialogBox(title, message, leftText, rightText, leftEvent, null);
             }
         }
         else

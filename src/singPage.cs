@@ -133,11 +133,11 @@ public class SingPage : MonoBehaviour {
                 EventDelegate rightEvent = new EventDelegate();
                 rightEvent.target = _instance;
                 rightEvent.methodName = "showSingMode";
-                string titile = game_data._instance.get_t_language("button_know04");
+                string title = game_data._instance.get_t_language("button_know04");
                 string message = game_data._instance.get_t_language("button_confirm1023");
                 string leftText = game_data._instance.get_t_language("button_confirm01");
                 string rightText = game_data._instance.get_t_language("button_cancel01");
-                select_dialog_box._instance.openSelectDialogBox(titile, message, leftText, rightText, leftEvent, rightEvent);
+                select_dialog_box._instance.openSelectDialogBox(title, message, leftText, rightText, leftEvent, rightEvent);
             }
             else
             {

@@ -234,32 +234,32 @@ public class TarotManager : MonoBehaviour
             GameObject item = GameObject.Instantiate(m_solverRes);
             _box.Add(item);
             item.GetComponent<UILabel>().text = title[i];
-            UILabel lable = item.transform.Find("Label").GetComponent<UILabel>();
+            UILabel label = item.transform.Find("Label").GetComponent<UILabel>();
 
             switch ((eSolver)i)
             {
                 case eSolver.SOLVER:
-                    lable.text = m_stick.m_solver;
+                    label.text = m_stick.m_solver;
                     break;
                 case eSolver.WEALTH:
-                    lable.text = m_stick.m_wealth;
+                    label.text = m_stick.m_wealth;
                     break;
                 case eSolver.CAREER:
-                    lable.text = m_stick.m_career;
+                    label.text = m_stick.m_career;
                     break;
                 case eSolver.HEALTHY:
-                    lable.text = m_stick.m_healthy;
+                    label.text = m_stick.m_healthy;
                     break;
             }
             item.transform.parent = content;
             // Text is processed before its height is read. Each item sits 50 plus the label height
             // below the last: from -98, a 40-high label puts the next at -188.
-            lable.ProcessText();
+            label.ProcessText();
             item.transform.localPosition = new Vector3(80, y, 0);
             item.transform.localScale = Vector3.one;
             item.SetActive(true);
             y -= 50;
-            y -= lable.height;
+            y -= label.height;
         }
         // Stars go below the last item.
         m_luvStars[0].transform.parent.localPosition = new Vector3(80, y, 0);
